@@ -1,0 +1,7 @@
+using UnityEngine;
+    [ExecuteInEditMode]
+    [AddComponentMenu("T4M/T4MPartSC")]
+    public class T4MPartSC : MonoBehaviour
+    {
+
+    }
