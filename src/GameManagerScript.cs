@@ -63,6 +63,7 @@ public class GameManagerScript : MonoBehaviour {
 	public GUITexture OverSpeedTex;
 	
 	public GUITexture Temp;
+	public GameObject PausePage;
 	
 	public bool HornSoundBool;
 	public bool BellSoundBool;
@@ -218,6 +219,7 @@ public class GameManagerScript : MonoBehaviour {
 
 				
 				Debug.Log("Paused");
+				PausePage.SetActive(true);
 				PauseBg.enabled = true;
 				PauseBlack.enabled = true;
 				Retry.enabled = true;

@@ -63,6 +63,8 @@ public class Pausepage : MonoBehaviour
 
 				if(resume.GetScreenRect().Contains(Input.mousePosition))
 				{
+					Time.timeScale = 1;
+					gameObject.SetActive(false);
 				}
 			}
 		}

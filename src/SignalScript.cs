@@ -77,7 +77,7 @@ public class SignalScript : MonoBehaviour
 		RedSignal.enabled = false;
 		GreenSignal.enabled = false;
 		RedSignalObj.gameObject.SetActive(false);
-		GreenSignal.gameObject.SetActive(false);
+		GreenSignalObj.gameObject.SetActive(false);
 		// Setting 0 makes the next Update hide both signals.
 		PlayerPrefs.SetInt ("SignalSet", 0);
 		TempBoolForGreenSignal = true;

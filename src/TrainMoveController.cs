@@ -69,12 +69,13 @@ public class TrainMoveController : MonoBehaviour {
 
 void OnMouseDown ()
 	{
-	
+	IsHold = true;
 	}
 	
 	
 	void OnMouseUp ()
 	{
+	IsHold = false;
 	}
 	
 	void GuiTextureSizer(GUITexture guitextureName, float textureWidth, float textureHeight) 

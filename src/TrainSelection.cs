@@ -316,6 +316,7 @@ public class TrainSelection : MonoBehaviour {
 				if(tcoins < buyprices[trainno -1])
 				{
 					PlayButtonSound();
+					JStore.store = 2;
 					Application.LoadLevel("Store");
 				}
 				if(tcoins >= buyprices[trainno -1])

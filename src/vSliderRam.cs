@@ -96,7 +96,7 @@ public class vSliderRam :  MonoBehaviour
 
 		BrakeBtn.pixelInset=new Rect(0,0,Screen.width*88/1280,Screen.height*88/800);
 
-		FrontAndBack.pixelInset=new Rect(0,0,0,0);
+		FrontAndBack.pixelInset=new Rect(0,0,Screen.width*88/1280,Screen.height*88/800);
 
 		BounderyRect = SliderBG.GetScreenRect();
 
