@@ -72,9 +72,17 @@ public class Player
 	static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 	static int Seconds(string s) { return Math.Max(1, (int)Math.Round(Num(s) / FrameTime)); }
 
-	public static void Frames(int n)
+	/// <summary>The triggers each mover is inside: from the frame after it enters until it leaves, OnTriggerStay each step.</summary>
+	readonly List<KeyValuePair<GameObject, GameObject>> inside = new List<KeyValuePair<GameObject, GameObject>>();
+
+	/// <summary>Runs n frames; while time runs, every mover inside a trigger stays in it.</summary>
+	public void Frames(int n)
 	{
-		for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Frame(FrameTime);
+		for (int i = 0; i < n && !Engine.QuitRequested; i++) {
+			inside.RemoveAll(p => !p.Key || !p.Value || !p.Key.activeInHierarchy || !p.Value.activeInHierarchy);
+			if (Time.timeScale > 0) foreach (var p in inside) Engine.Trigger(p.Key, p.Value, "Stay");
+			Engine.Frame(FrameTime);
+		}
 	}
 
 	/// <summary>An active object by name, or by a path such as "SignalSet/SignalCrossingLevelfail".</summary>
@@ -127,12 +135,14 @@ public class Player
 		var by = Find(byName);
 		if (target == null) return "? no active object '" + w[1] + "'";
 		if (by == null) return "? no active object '" + byName + "'";
-		int frames = stay ? Seconds(w[2]) : 1;
-		for (int i = 0; i < frames && !Engine.QuitRequested; i++) {
-			if (w[0] == "touch") Engine.Collide(by, target);
-			else Engine.Trigger(by, target, w[0] == "enter" ? "Enter" : w[0] == "exit" ? "Exit" : "Stay");
-			Frames(1);
-		}
+		var pair = new KeyValuePair<GameObject, GameObject>(by, target);
+		bool isInside = inside.Contains(pair);
+		if (w[0] == "touch") Engine.Collide(by, target);
+		else if (w[0] == "exit") { inside.Remove(pair); Engine.Trigger(by, target, "Exit"); }
+		else if (!isInside) Engine.Trigger(by, target, "Enter");
+		Frames(1);
+		if ((w[0] == "enter" || stay) && !isInside) inside.Add(pair);
+		if (stay) Frames(Seconds(w[2]) - 1);
 		return null;
 	}
 
