@@ -55,7 +55,7 @@ public class InAppPurchaseManager : MonoBehaviour  {
 		GoogleIABManager.billingNotSupportedEvent += billingNotSupportedEvent;
 
 		//Event Handlers are attached when purchase is succeed or failed
-		//this is the moment when you acturely get in-app products
+		//a bought product is consumed, and granted when the consume succeeds
 		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
 		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
 		
@@ -70,6 +70,17 @@ public class InAppPurchaseManager : MonoBehaviour  {
 		
 		
 		Invoke("initQueryInventory", 5.0f);
+	}
+
+	void OnDisable () {
+		GoogleIABManager.billingSupportedEvent -= billingSupportedEvent;
+		GoogleIABManager.billingNotSupportedEvent -= billingNotSupportedEvent;
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+		GoogleIABManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
+		GoogleIABManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
 	}
 
 	//starts checking of owned items after 5 second after init delay
@@ -88,57 +99,8 @@ public class InAppPurchaseManager : MonoBehaviour  {
 
 		Debug.Log("Trenvo purchased Item="+purchase.productId);
 
-		if(purchase.productId==allSkus[0]){
-			//No ads product bought
-			PlayerPrefs.SetString(gameConfigs.NoAdsDone,"true");
-
-		}else if(purchase.productId==allSkus[1]){
-			//30000 in game money product bought
-			int moneyVal=PlayerPrefs.GetInt("TotalMoney");
-			PlayerPrefs.SetInt("TotalMoney",moneyVal+30000);
-			
-		}else if(purchase.productId==allSkus[2]){
-			//60000 in game money product bought
-			int moneyVal=PlayerPrefs.GetInt("TotalMoney");
-			PlayerPrefs.SetInt("TotalMoney",moneyVal+60000);
-			
-		}else if(purchase.productId==allSkus[3]){
-			//90000 in game money product bought
-			int moneyVal=PlayerPrefs.GetInt("TotalMoney");
-			PlayerPrefs.SetInt("TotalMoney",moneyVal+90000);
-			
-		}else if(purchase.productId==allSkus[4]){
-			//150000 in game money product bought
-			int moneyVal=PlayerPrefs.GetInt("TotalMoney");
-			PlayerPrefs.SetInt("TotalMoney",moneyVal+150000);
-			
-		}else if(purchase.productId==allSkus[5]){
-			//300000 in game money product bought
-			int moneyVal=PlayerPrefs.GetInt("TotalMoney");
-			PlayerPrefs.SetInt("TotalMoney",moneyVal+300000);
-
-		}else if(purchase.productId==allSkus[6]){
-			//unlock all levels product bought
-			PlayerPrefs.SetInt("unlockLevels",10);
-			
-		}else if(purchase.productId==allSkus[7]){
-			//unlock all trains product bought
-			PlayerPrefs.SetInt("train1",1);
-			PlayerPrefs.SetInt("train2",1);
-			PlayerPrefs.SetInt("train3",1);
-			PlayerPrefs.SetInt("train4",1);
-			PlayerPrefs.SetInt("train5",1);
-			PlayerPrefs.SetInt("train6",1);
-			PlayerPrefs.SetInt("train7",1);
-			PlayerPrefs.SetInt("train8",1);
-		}else{
-			//Consume product if you actually need it to rebuy. 
-			//SO RUN CONSUME PRODUCT
-			GoogleIAB.consumeProduct(purchase.productId);
-		}
-
-
-
+		//granted once, when the consume succeeds (consumePurchaseSucceededEvent)
+		GoogleIAB.consumeProduct(purchase.productId);
 	}
 	private void purchaseFailedEvent( string error, int response ) {
 		Debug.Log( "purchaseFailedEvent: " + error + ", response: " + response );
