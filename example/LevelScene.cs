@@ -127,7 +127,7 @@ public static partial class Scenes
 		Hud("GreenSignal", null, 0.9f, 0.75f, 20).enabled = false;
 		Hud("RedSignal1", null, 0.84f, 0.75f, 20).enabled = false;
 		Hud("GreenSignal1", null, 0.84f, 0.75f, 20).enabled = false;
-		var black = Hud("BlackImage", null, 0, 0, 50);
+		var black = Hud("BlackImage", null, 0, 0, -1);
 		black.color = new Color(0, 0, 0, 0);
 		var morePassengers = Hud("MorePassengers", null, 0.3f, 0.5f, 30);
 
