@@ -146,15 +146,17 @@ public class Player
 		return null;
 	}
 
-	/// <summary>The scene, then every visible GUITexture (name, screen rect, alpha), GUIText and UI element.</summary>
+	/// <summary>The scene and the camera, then every visible GUITexture (name, texture, screen rect, alpha), GUIText and UI element.</summary>
 	public static string Show()
 	{
 		var sb = new StringBuilder("scene " + Engine.SceneName + (Time.timeScale == 0 ? " (time frozen)" : ""));
+		if (Camera.main) sb.Append("\n  camera at ").Append(Camera.main.transform.position);
 		var screen = new Rect(0, 0, Screen.width, Screen.height);
 		foreach (var go in Engine.Objects.Where(g => g.activeInHierarchy)) {
 			var tex = go.GetComponent<GUITexture>();
 			if (tex != null && tex.enabled && tex.color.a > 0.01f && Overlaps(tex.GetScreenRect(), screen))
-				sb.Append("\n  ").Append(go.name).Append(" ").Append(tex.GetScreenRect()).Append(" alpha ").Append(tex.color.a.ToString("0.##", CultureInfo.InvariantCulture));
+				sb.Append("\n  ").Append(go.name).Append(tex.texture && tex.texture.name != go.name ? " [" + tex.texture.name + "] " : " ")
+					.Append(tex.GetScreenRect()).Append(" alpha ").Append(tex.color.a.ToString("0.##", CultureInfo.InvariantCulture));
 			var text = go.GetComponent<GUIText>();
 			Vector3 at = go.transform.position;
 			if (text != null && text.enabled && text.text.Length > 0 && at.x >= 0 && at.x <= 1 && at.y >= 0 && at.y <= 1)
