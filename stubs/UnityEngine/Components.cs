@@ -140,7 +140,7 @@ namespace UnityEngine
 	{
 		public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7;
 		public bool isKinematic;
-		public Vector3 velocity, angularVelocity;
+		public Vector3 angularVelocity;
 		Vector3 torque;
 
 		public void AddRelativeTorque(float x, float y, float z) { AddRelativeTorque(new Vector3(x, y, z)); }

@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) { Engine.Destroy(o, 0); }
 		public static void Destroy(Object o, float t) { Engine.Destroy(o, t); }
-		public static Object Instantiate(Object original) { return Engine.Instantiate(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)Engine.Instantiate(original, position, rotation);
@@ -75,10 +74,6 @@ namespace UnityEngine
 		{
 			foreach (var c in components) if (c is T && !c.destroyed) return c as T;
 			return null;
-		}
-		public Component GetComponent(Type t)
-		{
-			return components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed);
 		}
 		public T[] GetComponentsInChildren<T>() where T : class
 		{
@@ -154,7 +149,6 @@ namespace UnityEngine
 			set { localRotation = parentRef == null ? value : Quaternion.Inverse(parentRef.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
@@ -173,7 +167,6 @@ namespace UnityEngine
 		public Transform GetChild(int i) { return children[i]; }
 		/// <summary>A direct child by name, also when inactive.</summary>
 		public Transform FindChild(string n) { return children.FirstOrDefault(c => c.name == n && !c.destroyed); }
-		public Transform Find(string n) { return FindChild(n); }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
@@ -203,13 +196,11 @@ namespace UnityEngine
 		public void InvokeRepeating(string method, float time, float repeatRate) { Engine.AddInvoke(this, method, time, repeatRate); }
 		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
 		public void CancelInvoke(string method) { Engine.CancelInvoke(this, method); }
-		public bool IsInvoking(string method) { return Engine.IsInvoking(this, method); }
 		public Coroutine StartCoroutine(string method)
 		{
 			return StartCoroutine((IEnumerator)Engine.Call(this, method, null));
 		}
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
 	public class Coroutine { }
