@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Spins the body around its local x axis every frame by SpeedOfTrain; TrainCanMove is not checked.
+/// Spins the body around its local x axis every physics step by SpeedOfTrain; TrainCanMove is not checked.
 /// </summary>
 public class AiTrainMove : MonoBehaviour {
 	public bool TrainCanMove;
@@ -16,8 +16,8 @@ public class AiTrainMove : MonoBehaviour {
 		Physics.IgnoreLayerCollision(8, 8, false);
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// FixedUpdate is called once per physics step
+	void FixedUpdate () {
 	
 			GetComponent<Rigidbody>().AddRelativeTorque(SpeedOfTrain,0,0);
 

@@ -39,6 +39,7 @@ public class CheckTrigger : MonoBehaviour {
         PlayerPrefs.SetInt("CanMoveRight", 0);
         PlayerPrefs.SetInt("CanLeft", 0);
         PlayerPrefs.SetInt("CanRight", 0);
+        PlayerPrefs.SetInt("Duel", 0);
         PlayerPrefs.SetInt("BrakeValue", 100);
         PlayerPrefs.SetInt("SignalSet", 0);
         PlayerPrefs.SetInt("SignalSetNew", 0);
@@ -296,7 +297,10 @@ public class CheckTrigger : MonoBehaviour {
         }
 
         if (col.gameObject.tag == ("SpeedMaintainObj")) {
-           
+            CancelInvoke("AddTheXp");
+            CancelInvoke("MinusTheXp");
+            SpeedMaintainBoolPlus = true;
+            SpeedMaintainBoolMinus = true;
         }
     }
 
@@ -321,9 +325,8 @@ public class CheckTrigger : MonoBehaviour {
             // keeps InvokeRepeating from being stacked on every physics step.
             if (Checking.MappedSpeed > PlayerPrefs.GetInt("BrakeValue")) {
                 PlayerPrefs.SetInt("NormalSpeed", 1);
-                // The repeaters are never cancelled when leaving the SpeedMaintainObj zone, so the
-                // last active one keeps running until the other branch cancels it. For example,
-                // ten seconds under the limit adds 20 XP.
+                // Leaving the SpeedMaintainObj zone cancels both repeaters. For example, ten
+                // seconds under the limit adds 20 XP.
                 CancelInvoke("AddTheXp");
                 SpeedMaintainBoolPlus = true;
                 if (SpeedMaintainBoolMinus) {
@@ -407,10 +410,9 @@ public class CheckTrigger : MonoBehaviour {
                 if (LevelCompleteTarget == TotalNoOfStops) {
                     AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                     TrainSound.MakeSound = false;
-                    // The two checks are strict, so an XP of exactly 100 schedules neither
-                    // CallLevelComplete nor CallLevelFail. The same holds for every level's
-                    // threshold below.
-                    if (PlayerPrefs.GetInt("LevelXp") > 100) {
+                    // XP of at least 100 completes the level and less fails it. The same holds
+                    // for every level's threshold below.
+                    if (PlayerPrefs.GetInt("LevelXp") >= 100) {
                         Invoke("CallLevelComplete", 3.5f);
                     }
                     // LevelFailCondition 4 is written right away, while the fail scene loads 3.5 s
@@ -432,7 +434,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 100) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 100) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 100) {
@@ -451,7 +453,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 500) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 500) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 500) {
@@ -470,7 +472,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 710) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 710) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 710) {
@@ -489,7 +491,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 500) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 500) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 500) {
@@ -508,7 +510,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 350) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 350) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 350) {
@@ -527,7 +529,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 500) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 500) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 500) {
@@ -547,7 +549,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 700) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 700) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 700) {
@@ -566,7 +568,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 620) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 620) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 620) {
@@ -585,7 +587,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 350) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 350) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 350) {
@@ -604,7 +606,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 400) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 400) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 400) {
@@ -625,7 +627,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 520) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 520) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 520) {
@@ -645,7 +647,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 500) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 500) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 500) {
@@ -663,7 +665,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 500) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 500) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 500) {
@@ -681,7 +683,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 400) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 400) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 400) {
@@ -699,7 +701,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 430) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 430) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 430) {
@@ -717,7 +719,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 600) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 600) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 600) {
@@ -736,7 +738,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 710) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 710) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 710) {
@@ -754,7 +756,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 700) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 700) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 700) {
@@ -772,7 +774,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 350) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 350) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 350) {
@@ -790,7 +792,7 @@ public class CheckTrigger : MonoBehaviour {
                 AudioSource.PlayClipAtPoint(Resources.Load("train station announcement") as AudioClip, Camera.main.transform.position);
                 TrainSound.MakeSound = false;
                 if (LevelCompleteTarget == TotalNoOfStops) {
-                    if (PlayerPrefs.GetInt("LevelXp") > 710) {
+                    if (PlayerPrefs.GetInt("LevelXp") >= 710) {
                         Invoke("CallLevelComplete",3.5f);
                     }
                     if (PlayerPrefs.GetInt("LevelXp") < 710) {

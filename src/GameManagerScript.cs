@@ -428,6 +428,7 @@ public class GameManagerScript : MonoBehaviour {
 					
 					SliderPopUp.enabled=false;
 					Time.timeScale = 1;
+					CancelInvoke("MakeTimeScale0");
 				
 					
 					AlphaImg.enabled = false;

@@ -29,7 +29,7 @@ public class MoveTrain : MonoBehaviour {
 		}
 	}
 
-   void Update () {
+   void FixedUpdate () {
    
 
        // Braking only applies at slider values of 1 or less. Drag grows by 2 per second until it

@@ -46,7 +46,7 @@ public class TrainSound : MonoBehaviour
                 Source.clip = Slow;
                 
             }
-            if ((Checking.MappedSpeed > 5) && (Checking.MappedSpeed < 30))
+            if ((Checking.MappedSpeed >= 5) && (Checking.MappedSpeed <= 30))
             {
                 Source.clip = Medium;
                 

@@ -26,9 +26,9 @@ public class levelselectionvijay : MonoBehaviour
         {
             gameObject.GetComponent<Image>().sprite = Green;
         }
-        // Uses >=, so the newest unlocked level is both green and animated. Lower levels stay
+        // Uses ==, so the newest unlocked level is both green and animated. The others stay
         // frozen.
-        if(selectinglevel>= PlayerPrefs.GetInt("unlockLevels"))
+        if(selectinglevel== PlayerPrefs.GetInt("unlockLevels"))
         {
             gameObject.GetComponent<Animator>().speed = 1;
         }

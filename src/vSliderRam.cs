@@ -165,6 +165,10 @@ public class vSliderRam :  MonoBehaviour
 				SliderThumb.transform.position=Vector3.Lerp(SliderThumb.transform.position,new Vector3(SliderThumb.transform.position.x,minY,25),Time.deltaTime*5);
 				isBraking=true;
 				outputValue = minLimit + (SliderThumb.transform.position.y - minY) / (maxY - minY) * (maxLimit - minLimit);
+				if(!forword)
+				{
+					outputValue =-( minLimit + ((SliderThumb.transform.position.y - minY)/2) / (maxY - minY) * (maxLimit - minLimit));
+				}
 			}
 		}
 		if(Input.GetMouseButtonDown(0))
@@ -203,20 +207,20 @@ public class vSliderRam :  MonoBehaviour
 					if(rect.Contains(Input.GetTouch(i).position)) 
 					{
 						canMove = true ;
-						// touchid is a touch index. Indices shift as fingers lift, so it may point
-						// at a different finger on later frames.
-						touchid=i;
+						// touchid is the finger's id, which stays the same while other fingers
+						// lift; a finger on the bar cannot take over a drag.
+						touchid=Input.GetTouch(i).fingerId;
 					}
 					Rect rect2 =ZoomSliderTempBg.GetScreenRect();
-					if(rect2.Contains(Input.GetTouch(i).position)) 
+					if(rect2.Contains(Input.GetTouch(i).position)&&!canMove) 
 					{ 	
-						touchid=i;
+						touchid=Input.GetTouch(i).fingerId;
 					}
-					if(canMove)
+					if(canMove&&Input.GetTouch(i).fingerId==touchid)
 					{
 						// The touch position is normalized to match minY and maxY.
-						moveThumb(new Vector2(Input.GetTouch(touchid).position.x/Screen.width, Input.GetTouch(touchid).position.y/Screen.height));
-						if(Input.GetTouch(touchid).phase == TouchPhase.Ended)
+						moveThumb(new Vector2(Input.GetTouch(i).position.x/Screen.width, Input.GetTouch(i).position.y/Screen.height));
+						if(Input.GetTouch(i).phase == TouchPhase.Ended)
 						{
 							// Making Stays Where They are On PhaseEnded
 							canMove = false;
@@ -252,10 +256,9 @@ public class vSliderRam :  MonoBehaviour
 		}
 		if(!forword)
 		{
-			// In reverse the thumb height is halved before mapping and the result negated. A thumb
-			// at maxY gives a smaller magnitude than forward speed, and one below 2*minY gives a
-			// positive value.
-			outputValue =-( minLimit + ((SliderThumb.transform.position.y/2) - minY) / (maxY - minY) * (maxLimit - minLimit));
+			// In reverse the thumb's height above minY is halved before mapping and the result
+			// negated, so reverse runs at up to half the forward speed.
+			outputValue =-( minLimit + ((SliderThumb.transform.position.y - minY)/2) / (maxY - minY) * (maxLimit - minLimit));
 		}
 	}
 }

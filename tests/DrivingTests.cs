@@ -64,7 +64,54 @@ public class DrivingTests
 		game.Do("hold BrakeBtn 3");
 		Assert.Equal(0, Checking.MappedSpeed);
 		game.Do("click DirectionBtn", "drag SliderThumb 0.9 0.45", "wait 1.5");
-		Assert.Equal(-11, Checking.MappedSpeed);
+		Assert.Equal(-22, Checking.MappedSpeed);
+		game.Do("hold BrakeBtn 0.5");
+		Assert.True(vSliderRam.TrainSpeedValue < 0);
+		Assert.InRange(Checking.MappedSpeed, -22, 0);
+		game.Do("hold BrakeBtn 3", "drag SliderThumb 0.9 0.2", "wait 1.5");
+		Assert.Equal(-4, Checking.MappedSpeed);
+	}
+
+	static Touch At(int finger, TouchPhase phase, float x, float y)
+	{
+		return new Touch { fingerId = finger, phase = phase, position = new Vector2(x * Screen.width, y * Screen.height) };
+	}
+
+	static void Frame(params Touch[] touches)
+	{
+		Engine.Touches.AddRange(touches);
+		Engine.Frame(Player.FrameTime);
+	}
+
+	[Fact]
+	public void SliderThumbFollowsItsOwnFingerWhileOthersRestOrLift()
+	{
+		Drive();
+		var slider = Game.Obj("Slider").GetComponent<vSliderRam>();
+		var thumb = Game.Tex("SliderThumb").GetScreenRect().center;
+		float x = thumb.x / Screen.width, y = thumb.y / Screen.height;
+		// A second finger rests on the bar while the first drags the thumb.
+		Frame(At(0, TouchPhase.Began, x, y), At(1, TouchPhase.Began, x, 0.4f));
+		Frame(At(0, TouchPhase.Moved, x, 0.45f), At(1, TouchPhase.Moved, x, 0.4f));
+		Assert.Equal(44.4f, slider.outputValue, 1);
+		Frame(At(0, TouchPhase.Ended, x, 0.45f), At(1, TouchPhase.Ended, x, 0.4f));
+		// A finger elsewhere lifts while the dragging finger is past the bar's top.
+		Frame(At(2, TouchPhase.Began, 0.5f, 0.5f), At(3, TouchPhase.Began, x, 0.45f));
+		Frame(At(2, TouchPhase.Ended, 0.5f, 0.5f), At(3, TouchPhase.Moved, x, 0.9f));
+		Frame(At(3, TouchPhase.Moved, x, 0.9f));
+		Frame(At(3, TouchPhase.Ended, x, 0.3f));
+		Assert.Empty(Engine.Errors);
+		Assert.Equal(22.2f, slider.outputValue, 1);
+	}
+
+	[Fact]
+	public void TrainsReachTheSameSpeedsAtAHighFrameRate()
+	{
+		var game = Drive();
+		game.Do("enter MoveAITrain", "drag SliderThumb 0.9 0.45");
+		for (int i = 0; i < 240; i++) Engine.Frame(1f / 120);
+		Assert.Equal(44, Checking.MappedSpeed);
+		Assert.Equal(4f, Game.Obj("AITrain/Tyre1").GetComponent<Rigidbody>().angularVelocity.magnitude, 1);
 	}
 
 	[Fact]
@@ -211,6 +258,15 @@ public class DrivingTests
 		game.Do("wait 0.3");
 		Assert.Equal(0, Time.timeScale);
 		game.Do("click SliderPopUpPanel", "wait 1");
+		Assert.False(Game.Tex("SliderPopUpPanel").enabled);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void SliderTutorialClosedAtOnceLeavesTimeRunning()
+	{
+		var game = new Game("Level1");
+		game.Do("wait 5", "click ContinueBtn", "wait 0.2", "click SliderPopUpPanel", "wait 1");
 		Assert.False(Game.Tex("SliderPopUpPanel").enabled);
 		Assert.Equal(1, Time.timeScale);
 	}

@@ -5,9 +5,9 @@ using Xunit;
 
 public class TrackTests
 {
-	static Game Level(int n = 1)
+	static Game Level(int n = 1, params string[] prefs)
 	{
-		var game = new Game("Level" + n);
+		var game = new Game("Level" + n, prefs);
 		TrainSelection.trainno = 1;
 		LevelSelection1.level = n;
 		game.Do("wait 5", "click ContinueBtn");
@@ -90,6 +90,14 @@ public class TrackTests
 	}
 
 	[Fact]
+	public void DuelLeftOverFromAnEarlierLevelIsCleared()
+	{
+		var game = Level(1, "Duel", "1");
+		Assert.DoesNotContain("[error]", game.Do("hold LeftBtn 0.3", "wait 0.5"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Duel"));
+	}
+
+	[Fact]
 	public void SpeedZoneUnderTheSignedLimitEarnsXp()
 	{
 		var game = Level();
@@ -143,7 +151,7 @@ public class TrackTests
 		game.Do("wait 3");
 		Assert.True(At("DropChars1").z > z);
 		Assert.True(Game.Shown("MorePassengers"));
-		PlayerPrefs.SetInt("LevelXp", 120);
+		PlayerPrefs.SetInt("LevelXp", 100);
 		said = game.Do("exit Station1/LevelComplete", "enter Station2/LevelComplete", "wait 8");
 		Assert.Equal("Level1", Engine.SceneName);
 		said += game.Do("wait 1");
