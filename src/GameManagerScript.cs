@@ -348,7 +348,7 @@ public class GameManagerScript : MonoBehaviour {
 			
 		}
 		
-		if((Input.GetMouseButtonDown(0)))
+		if(Input.GetMouseButtonDown(0))
 		{
 			
 			
@@ -405,7 +405,7 @@ public class GameManagerScript : MonoBehaviour {
 			SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,-10f);
 			CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,-10f);
 			CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,-10f);
-			TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);;
+			TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);
 			// The freeze is delayed by 0.5 s (scaled time) instead of being immediate.
 			Invoke("MakeTimeScale0",0.5f);
 		}
@@ -444,7 +444,7 @@ public class GameManagerScript : MonoBehaviour {
 					SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,31f);
 					CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,31f);
 					CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,31f);
-					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);;
+					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);
 					
 				}
 			}
@@ -479,7 +479,7 @@ public class GameManagerScript : MonoBehaviour {
 				SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,-10f);
 				CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,-10f);
 				CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,-10f);
-				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);;
+				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);
 				
 				
 				
@@ -517,7 +517,7 @@ public class GameManagerScript : MonoBehaviour {
 					SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,31f);
 					CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,31f);
 					CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,31f);
-					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);;
+					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);
 					
 					
 				}
@@ -545,7 +545,7 @@ public class GameManagerScript : MonoBehaviour {
 				SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,28f);
 				CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,28f);
 				CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,28f);
-				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,28f);;
+				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,28f);
 				
 				PlayerPrefs.SetInt("ShowBrakePopup",2);
 				
@@ -581,7 +581,7 @@ public class GameManagerScript : MonoBehaviour {
 					SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,31f);
 					CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,31f);
 					CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,31f);
-					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);;
+					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);
 				}
 			}
 			
@@ -605,7 +605,7 @@ public class GameManagerScript : MonoBehaviour {
 				SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,28f);
 				CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,28f);
 				CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,28f);
-				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,28f);;
+				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,28f);
 				
 				
 				PlayerPrefs.SetInt("ShowTimePopup",2);
@@ -638,7 +638,7 @@ public class GameManagerScript : MonoBehaviour {
 					SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,31f);
 					CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,31f);
 					CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,31f);
-					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);;
+					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);
 					
 				}
 			}
@@ -667,7 +667,7 @@ public class GameManagerScript : MonoBehaviour {
 				SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,-10f);
 				CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,-10f);
 				CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,-10f);
-				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);;
+				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);
 				
 				PlayerPrefs.SetInt("ShowStopPopup",2);
 				
@@ -702,7 +702,7 @@ public class GameManagerScript : MonoBehaviour {
 					SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,31f);
 					CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,31f);
 					CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,31f);
-					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);;
+					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);
 				}
 			}
 			
@@ -729,7 +729,7 @@ public class GameManagerScript : MonoBehaviour {
 				SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,-10f);
 				CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,-10f);
 				CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,-10f);
-				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);;
+				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);
 				
 				PlayerPrefs.SetInt("HornPopUp",2);
 				
@@ -764,7 +764,7 @@ public class GameManagerScript : MonoBehaviour {
 					SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,31f);
 					CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,31f);
 					CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,31f);
-					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);;
+					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);
 				}
 			}
 			
@@ -857,7 +857,7 @@ public class GameManagerScript : MonoBehaviour {
 				SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,-10f);
 				CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,-10f);
 				CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,-10f);
-				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);;
+				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);
 				
 				PlayerPrefs.SetInt("ShowStopPopup",2);
 				
@@ -892,7 +892,7 @@ public class GameManagerScript : MonoBehaviour {
 					SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,31f);
 					CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,31f);
 					CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,31f);
-					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);;
+					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);
 				}
 			}
 			
@@ -920,7 +920,7 @@ public class GameManagerScript : MonoBehaviour {
 				SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,-10f);
 				CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,-10f);
 				CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,-10f);
-				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);;
+				TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,-10f);
 				
 				PlayerPrefs.SetInt("FrontAndBackPopup",2);
 				
@@ -954,7 +954,7 @@ public class GameManagerScript : MonoBehaviour {
 					SpeedLimit.transform.position = new Vector3(SpeedLimit.transform.position.x,SpeedLimit.transform.position.y,31f);
 					CurrentSpeed.transform.position = new Vector3(CurrentSpeed.transform.position.x,CurrentSpeed.transform.position.y,31f);
 					CurrentXp.transform.position = new Vector3(CurrentXp.transform.position.x,CurrentXp.transform.position.y,31f);
-					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);;
+					TimeLimit.transform.position = new Vector3(TimeLimit.transform.position.x,TimeLimit.transform.position.y,31f);
 				}
 			}
 			

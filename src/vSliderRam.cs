@@ -43,8 +43,8 @@ public class vSliderRam :  MonoBehaviour
 	{
 		CanBrakeSound=true;
 		forword=true;
-		frwd = Resources.Load("forward button") as Texture;;
-		Back = Resources.Load("Backward button") as Texture;;
+		frwd = Resources.Load("forward button") as Texture;
+		Back = Resources.Load("Backward button") as Texture;
 		// Top speed depends on the chosen train. Trains 4 and 5 share 80, and 7 and 8 share 100.
 		// Any other number keeps the maxLimit set in the Inspector.
 		if(PlayerPrefs.GetInt("SelectedTrainNumber")==1)
