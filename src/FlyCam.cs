@@ -13,8 +13,8 @@ public class FlyCam : MonoBehaviour {
         {   
             // With unit scale, the magnitude of this local-space vector is the world distance to
             // the waypoint.
-            Vector3 diff = transform.InverseTransformPoint(new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z));
-            Vector3 gotopoint = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
+            Vector3 diff = transform.InverseTransformPoint(WaypointCam.waypoints[currentWaypoint].position);
+            Vector3 gotopoint = WaypointCam.waypoints[currentWaypoint].position;
             Quaternion rot = Quaternion.LookRotation(gotopoint - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, rot, Time.deltaTime * rotateSpeed);
             

@@ -29,8 +29,7 @@ public class ObjectiveScript : MonoBehaviour {
          Stations.fontSize = Screen.width / 30;
          XpReq.fontSize = Screen.width / 30;
          Levelno.fontSize = Screen.width / 30;
-         // int.Parse throws if the level value's text is not an integer.
-         Levelno.text = ": " + int.Parse(LevelSelection1.level.ToString());
+         Levelno.text = ": " + LevelSelection1.level;
         Objective.text = " : Pick up & drop the passengers to";
         Objective.fontSize = Screen.width / 50;
         Objective1.text = "their respective destination.";
@@ -44,134 +43,134 @@ public class ObjectiveScript : MonoBehaviour {
         ThisGameObj.gameObject.SetActive(true);
         OtherObj.gameObject.SetActive(false);
         // Levels outside 1 to 21 keep whatever destination, score and time the scene holds.
-        switch (int.Parse(LevelSelection1.level.ToString()))
+        switch (LevelSelection1.level)
         {
             case 1:
                 Dest.text = "Bania Balnca" + "\n" + "(Argentina)";
                 XpReq.text = "100";
-                // int and string concatenate left to right, and (00).ToString() is "0", so this
-                // reads "2:50"; level 8 gives "10:50".
-                TimeText.text = 2+ ":" + 5 + "" + (00).ToString();
+                // int and string concatenate left to right, and 00 is written as "0", so this reads
+                // "2:50"; level 8 gives "10:50".
+                TimeText.text = 2+ ":" + 5 + "" + 00;
             break;
 
             case 2:
                 Dest.text = "San Gregorio depolanco" + "\n" + "(Uruguay)";
                 XpReq.text = "100";
-                TimeText.text = 3+ ":" + 2 + "" + (00).ToString();
+                TimeText.text = 3+ ":" + 2 + "" + 00;
             break;
 
             case 3:
                 Dest.text = "Rio de Janerio" + "\n" + "(Brazil)";
                 XpReq.text = "500";
-                TimeText.text = 7+ ":" + 3 + "" + (00).ToString();
+                TimeText.text = 7+ ":" + 3 + "" + 00;
             break;
 
             case 4:
                 Dest.text = "State Of Mato Grossodossul" + "\n" + "(Brazil)";
                 XpReq.text = "720";
-                TimeText.text = 8+ ":" + 2 + "" + (00).ToString();
+                TimeText.text = 8+ ":" + 2 + "" + 00;
 	        break;
 
             case 5:
                 Dest.text = "Cochabamba" + "\n" + "(Bolivia)";
                 XpReq.text = "500";
-                TimeText.text = 7+ ":" + 3 + "" + (00).ToString();
+                TimeText.text = 7+ ":" + 3 + "" + 00;
             break;
 
             case 6:
                 Dest.text = "Urubamba" + "\n" + "(Peru)";
                 XpReq.text = "350";
-                TimeText.text = 7+ ":" + 0 + "" + (00).ToString();
+                TimeText.text = 7+ ":" + 0 + "" + 00;
             break;
 
             case 7:
                 Dest.text = "Bogota" + "\n" + "(Colombia)";
                 XpReq.text = "500";
-                TimeText.text = 9+ ":" + 1 + "" + (00).ToString();
+                TimeText.text = 9+ ":" + 1 + "" + 00;
             break;
 
             case 8:
                 Dest.text = "Managua" + "\n" + "(Nicaragua)";
                 XpReq.text = "700";
-                TimeText.text = 10+ ":" + 5 + "" + (00).ToString();
+                TimeText.text = 10+ ":" + 5 + "" + 00;
             break;
 
             case 9:
                 Dest.text = "platforma devenus" + "\n" + "(Mexico)";
                 XpReq.text = "620";
-                TimeText.text = 8+ ":" + 0 + "" + (00).ToString();
+                TimeText.text = 8+ ":" + 0 + "" + 00;
             break;
 
             case 10:
                 Dest.text = "Orlando" + "\n" + "(Florida)";
                 XpReq.text = "350";
-                TimeText.text = 7+ ":" + 0 + "" + (00).ToString();
+                TimeText.text = 7+ ":" + 0 + "" + 00;
             break;
 
             case 11:
                 Dest.text = "Madrid" + "\n" + "(Spain)";
                 XpReq.text = "400";
-                TimeText.text = 7+ ":" + 2 + "" + (00).ToString();
+                TimeText.text = 7+ ":" + 2 + "" + 00;
             break;
 
             case 12:
                 Dest.text = "Pizza Del Colosseo" + "\n" + "(Italy)";
                 XpReq.text = "520";
-                TimeText.text = 6+ ":" + 4 + "" + (00).ToString();
+                TimeText.text = 6+ ":" + 4 + "" + 00;
             break;
 
             case 13:
                 Dest.text = "Larissa Balnca" + "\n" + "(Greece)";
                 XpReq.text = "500";
-                TimeText.text = 7+ ":" + 0 + "" + (00).ToString();
+                TimeText.text = 7+ ":" + 0 + "" + 00;
             break;
 
             case 14:
                 Dest.text = "Konya" + "\n" + "(Turkey)";
                 XpReq.text = "500";
-                TimeText.text = 7+ ":" + 0 + "" + (00).ToString();
+                TimeText.text = 7+ ":" + 0 + "" + 00;
             break;
 
             case 15:
                 Dest.text = "Petra" + "\n" + "(Jordan)";
                 XpReq.text = "400";
-                TimeText.text = 6+ ":" + 0 + "" + (00).ToString();
+                TimeText.text = 6+ ":" + 0 + "" + 00;
             break;
 
             case 16:
                 Dest.text = "Baghdad" + "\n" + "(Iraq)";
                 XpReq.text = "430";
-                TimeText.text = 6+ ":" + 0 + "" + (00).ToString();
+                TimeText.text = 6+ ":" + 0 + "" + 00;
             break;
 
             case 17:
                 Dest.text = "Kerman" + "\n" + "(iran)";
                 XpReq.text = "600";
-                TimeText.text = 6+ ":" + 0 + "" + (00).ToString();
+                TimeText.text = 6+ ":" + 0 + "" + 00;
             break;
 
             case 18:
                 Dest.text = "New Delhi" + "\n" + "(India)";
                 XpReq.text = "710";
-                TimeText.text = 8+ ":" + 2 + "" + (00).ToString();
+                TimeText.text = 8+ ":" + 2 + "" + 00;
             break;
 
             case 19:
                 Dest.text = "Katmandu" + "\n" + "(Nepal)";
                 XpReq.text = "700";
-                TimeText.text = 10+ ":" + 5 + "" + (00).ToString();
+                TimeText.text = 10+ ":" + 5 + "" + 00;
             break;
 
             case 20:
                 Dest.text = "Shuozhou" + "\n" + "(China)";
                 XpReq.text = "350";
-                TimeText.text = 5+ ":" + 5 + "" + (00).ToString();
+                TimeText.text = 5+ ":" + 5 + "" + 00;
             break;
 
             case 21:
                 Dest.text = "Beijing " + "\n" + "(China)";
                 XpReq.text = "710";
-                TimeText.text = 10+ ":" + 5 + "" + (00).ToString();
+                TimeText.text = 10+ ":" + 5 + "" + 00;
             break;
         }
 	}

@@ -38,7 +38,7 @@ public class TrainLeftRightCntrl : MonoBehaviour
 
 	void Getposition ()
 	{
-		Startpos = new Vector3 (Accelator.transform.position.x, Accelator.transform.position.y, Accelator.transform.position.z);
+		Startpos = Accelator.transform.position;
 		Reposition = true;
 	}
 	
@@ -85,11 +85,10 @@ public class TrainLeftRightCntrl : MonoBehaviour
 		
 		
 		if (ishold) {
-			float val = 0;
 			// The slider's x is in viewport units, clamped to 0.04 to 0.22. Below 0.08 it requests
 			// a left move, and above 0.15 a right move, but only when "CanLeft" or "CanRight" is
 			// 1.
-			val=Mathf.Clamp(Camera.main.ScreenToViewportPoint(Input.mousePosition).x,.04f,0.22f);  
+			float val=Mathf.Clamp(Camera.main.ScreenToViewportPoint(Input.mousePosition).x,.04f,0.22f);  
 			Accelator.transform.position = new Vector3 (val, Accelator.transform.position.y, 1);
 			if (val < .08f && PlayerPrefs.GetInt ("CanLeft") == 1) {
 							PlayerPrefs.SetInt ("CanMoveLeft", 1);	

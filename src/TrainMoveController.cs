@@ -49,9 +49,7 @@ public class TrainMoveController : MonoBehaviour {
 	Vector3 location = Camera.main.ScreenToViewportPoint(Input.mousePosition);
 
 
-	float Tempy =0f;
-
-	Tempy= location.y;
+	float Tempy = location.y;
 
 	
 	// Keeps the handle within the bar, in viewport units from 0.06 to 0.29.
