@@ -9,6 +9,5 @@ public class Skyboxchange : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		int h=System.DateTime.Now.Hour;
 	}
 }

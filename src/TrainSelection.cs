@@ -207,7 +207,6 @@ public class TrainSelection : MonoBehaviour {
 	IEnumerator MoveObject( Transform thisTransform, Vector3 startPos, Vector3 endPos, float time, Quaternion startrot, Quaternion endrot)
 	{
 	float i = 0.0f;
-	float rate = 1.0f / time;
 		while (i < 1.0f)
 		{
 		i += Time.deltaTime;

@@ -198,7 +198,6 @@ public class vSliderRam :  MonoBehaviour
 		}
 		if(Input.touchCount>0)
 		{
-			int tCount =Input.touchCount;
 			if(Input.touchCount >0)
 			{	
 				for(int i = 0; i < Input.touchCount; i++)
