@@ -100,7 +100,7 @@ public class GameManagerScript : MonoBehaviour {
 		GuiTextureSizer(SpeedLimitHud,551f,146f);
 
 		GuiTextureSizer(PauseBg,720f,126f);
-		GuiTextureSizer(PauseBlack,1280f,800f);
+		GuiTextureSizer(PauseBlack,buildTexPageWidth,buildTexPageHeight);
 		GuiTextureSizer(Retry,238f,112f);
 		GuiTextureSizer(Home,238f,112f);
 		GuiTextureSizer(Resume,238f,112f);
@@ -143,7 +143,7 @@ public class GameManagerScript : MonoBehaviour {
 			// whole 1280x800 layout.
 			GuiTextureSizer(AlphaImg,523f,251f);
 			AlphaImg.enabled = false;
-			GuiTextureSizer(AlphaImg,1280f,800f);
+			GuiTextureSizer(AlphaImg,buildTexPageWidth,buildTexPageHeight);
 
 			// Update reads MouseorbitImproved from this object every frame in Level1, so a camera
 			// with this exact name must exist in that scene.

@@ -63,7 +63,7 @@ using UnityEngine.UI;
 		  
 		// Passing the reference size 1280x800 makes the overlay cover the whole screen at any
 		// resolution.
-		GuiTextureSizer(BlackImage, 1280, 800);
+		GuiTextureSizer(BlackImage, buildTexPageWidth, buildTexPageHeight);
 		
 		// Arms the one-time fade scheduling in Update.
 		TempBool = true;

@@ -501,7 +501,7 @@ public class Newmenu : MonoBehaviour
 	{
 		// Every field is URL-escaped so spaces and ampersands in the text do not break the query
 		// string.
-		Application.OpenURL("http://www.facebook.com/dialog/feed?app_id=" + FACEBOOK_APP_ID + "&link=" + WWW.EscapeURL( linkParameter )
+		Application.OpenURL(FACEBOOK_URL + "?app_id=" + FACEBOOK_APP_ID + "&link=" + WWW.EscapeURL( linkParameter )
 		                    + "&name=" + WWW.EscapeURL( nameParameter ) + "&caption=" + WWW.EscapeURL( captionParameter ) + "&description=" + WWW.EscapeURL( descriptionParameter ) + "&redirect_uri=" + WWW.EscapeURL( redirectParameter ));
 	}
 	

@@ -35,7 +35,7 @@ public class ObjectiveScript : MonoBehaviour {
         Objective1.text = "their respective destination.";
         Objective1.fontSize = Screen.width / 50;
 		// 1280x800 against the same base fills the whole screen.
-		GuiTextureSizer(BlackBg, 1280f, 800f);
+		GuiTextureSizer(BlackBg, buildTexPageWidth, buildTexPageHeight);
 		// On a 1920x1080 screen this gives 774 / 1280 * 1920 = 1161 by 590 / 800 * 1080 = 796.5
 		// pixels.
 		GuiTextureSizer(ObjBg, 774f, 590f);
