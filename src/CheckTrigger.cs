@@ -226,10 +226,10 @@ public class CheckTrigger : MonoBehaviour {
             // explosion before the fail scene loads.
             CamFollow.camview = 6;
             GameObject ExplosionInstance = Instantiate(Resources.Load("Explosion") as GameObject, col.gameObject.transform.position, Quaternion.identity);
-            GameObject ExplosionInstance1 = GameObject.Find("Train (1)");
+            GameObject PlayerTrain = GameObject.Find("Train (1)");
             // Making every body under "Train (1)" kinematic freezes the train where it crashed.
             // This throws if no object with that exact name is in the scene.
-            Rigidbody[] rbods = ExplosionInstance1.GetComponentsInChildren<Rigidbody>();
+            Rigidbody[] rbods = PlayerTrain.GetComponentsInChildren<Rigidbody>();
             for (int i = 0; i < rbods.Length; i++) {
                 rbods[i].isKinematic = true;
             }
@@ -248,8 +248,8 @@ public class CheckTrigger : MonoBehaviour {
         if (col.gameObject.name == "SignalCrossingLevelfail") {
             print("LevelFailedDuEtoCrossing");
             GameObject ExplosionInstance = Instantiate(Resources.Load("Explosion") as GameObject, col.gameObject.transform.position, Quaternion.identity);
-            GameObject ExplosionInstance1 = GameObject.Find("Train (1)");
-            Rigidbody[] rbods = ExplosionInstance1.GetComponentsInChildren<Rigidbody>();
+            GameObject PlayerTrain = GameObject.Find("Train (1)");
+            Rigidbody[] rbods = PlayerTrain.GetComponentsInChildren<Rigidbody>();
             for (int i = 0; i < rbods.Length; i++) {
                 rbods[i].isKinematic = true;
             }

@@ -20,7 +20,7 @@ public class GSConfig : MonoBehaviour
 	
 	public static string[] Ach_all = new string[0];
 	public static bool isSignG = false;
-	private	static GSConfig obj;
+	private	static GSConfig instance;
 
 	/// <summary>
 	/// 18 per-object collection counters. Their saved length wins over this default.
@@ -32,7 +32,7 @@ public class GSConfig : MonoBehaviour
 	
 	void Awake ()
 	{
-		obj = this;
+		instance = this;
 	}
     // Use this for initialization
 	void Start ()

@@ -107,10 +107,10 @@ using UnityEngine.UI;
 	void MakeBlackImageFalse(){
         iTween.FadeTo(BlackImage.gameObject, iTween.Hash("alpha", 0, "time" , 2f, "easeType", iTween.EaseType.easeOutQuart));
 		gameObject.SetActive(false);
-        GameObject a = GameObject.Find("Trainnew/Body_Main01/Trainengines");
+        GameObject trainEngines = GameObject.Find("Trainnew/Body_Main01/Trainengines");
         // Hands control over by enabling the train script and the follow camera that Start
         // disabled.
-        a.GetComponent<ChangeTheTrain>().enabled = true;
+        trainEngines.GetComponent<ChangeTheTrain>().enabled = true;
         Camera1.gameObject.GetComponent<CamFollow>().enabled = true; 
   	}
 	

@@ -6,8 +6,8 @@ using UnityEngine;
 public class leveltest : MonoBehaviour {
 	public bool moving = true;
 	bool onpress;
-	float ydiff;
-	float inity;
+	float xdiff;
+	float initx;
 	Vector3 camdif;
 	private Vector3 initposi;
 	private Vector3 diff;
@@ -30,7 +30,7 @@ public class leveltest : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0))
 		{
 			onpress = true;
-			inity = Input.mousePosition.x;
+			initx = Input.mousePosition.x;
 		}
 		
 		if(Input.GetMouseButtonUp(0))
@@ -45,9 +45,9 @@ public class leveltest : MonoBehaviour {
 			{
 					// Horizontal movement since the last frame times 0.01 gives world units, e.g.
 					// 50 pixels moves the camera 0.5.
-					ydiff = Input.mousePosition.x - inity;
-					inity = Input.mousePosition.x;
-					offset = ydiff * 0.01f;
+					xdiff = Input.mousePosition.x - initx;
+					initx = Input.mousePosition.x;
+					offset = xdiff * 0.01f;
 					
 			}
 			else

@@ -65,9 +65,9 @@ public class Newmenu : MonoBehaviour
 		GPGManager.authenticationFailedEvent += HandleauthenticationFailedEvent;
 		GPGManager.userSignedOutEvent += CheckGoogleSignin;
 	}
-	void HandleauthenticationFailedEvent (string obj)
+	void HandleauthenticationFailedEvent (string error)
 	{
-		Debug.Log("Authentication failed :: " + obj);
+		Debug.Log("Authentication failed :: " + error);
 	}
 
 	private void OnDisable()

@@ -3,9 +3,9 @@ using UnityEngine;
 public class TrainLeftRightCntrl : MonoBehaviour
 {
 	float Xval;
-	GUITexture Accelator;
-	GUITexture AccelBg;
-	GUITexture AccelBg1;
+	GUITexture Controller;
+	GUITexture ControllerBg;
+	GUITexture ControllerBg1;
 	public GUITexture LeftBtn;
 	public GUITexture RightBtn;
 	float buildTexPageWidth = 1280f;
@@ -18,9 +18,9 @@ public class TrainLeftRightCntrl : MonoBehaviour
 
 	void Start ()
 	{
-		Accelator=GameObject.Find ("Controller").GetComponent<GUITexture> ();
-		AccelBg=GameObject.Find ("Controller1").GetComponent<GUITexture> ();
-		AccelBg1=GameObject.Find ("Controller2").GetComponent<GUITexture> ();
+		Controller=GameObject.Find ("Controller").GetComponent<GUITexture> ();
+		ControllerBg=GameObject.Find ("Controller1").GetComponent<GUITexture> ();
+		ControllerBg1=GameObject.Find ("Controller2").GetComponent<GUITexture> ();
 
 		// The slider's rest position is recorded after half a second. Until then, Reposition stays
 		// false and the slider is not pulled back.
@@ -28,9 +28,9 @@ public class TrainLeftRightCntrl : MonoBehaviour
 
 		Input.multiTouchEnabled = true;
 
-		GuiTextureSizer (Accelator, 49, 49);
-		GuiTextureSizer (AccelBg, 300, 66);
-		GuiTextureSizer (AccelBg1, 300, 66);
+		GuiTextureSizer (Controller, 49, 49);
+		GuiTextureSizer (ControllerBg, 300, 66);
+		GuiTextureSizer (ControllerBg1, 300, 66);
 		GuiTextureSizer (LeftBtn, 88, 88);
 		GuiTextureSizer (RightBtn, 88, 88);
 
@@ -38,14 +38,14 @@ public class TrainLeftRightCntrl : MonoBehaviour
 
 	void Getposition ()
 	{
-		Startpos = Accelator.transform.position;
+		Startpos = Controller.transform.position;
 		Reposition = true;
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		if (Accelator.GetScreenRect ().Contains (Input.mousePosition) && Input.GetMouseButtonDown (0)) {
+		if (Controller.GetScreenRect ().Contains (Input.mousePosition) && Input.GetMouseButtonDown (0)) {
 			ishold = true;
 		}
 		// Releasing the button or touch clears both move requests, so a request lasts only while
@@ -89,7 +89,7 @@ public class TrainLeftRightCntrl : MonoBehaviour
 			// a left move, and above 0.15 a right move, but only when "CanLeft" or "CanRight" is
 			// 1.
 			float val=Mathf.Clamp(Camera.main.ScreenToViewportPoint(Input.mousePosition).x,.04f,0.22f);  
-			Accelator.transform.position = new Vector3 (val, Accelator.transform.position.y, 1);
+			Controller.transform.position = new Vector3 (val, Controller.transform.position.y, 1);
 			if (val < .08f && PlayerPrefs.GetInt ("CanLeft") == 1) {
 							PlayerPrefs.SetInt ("CanMoveLeft", 1);	
 			}
@@ -100,7 +100,7 @@ public class TrainLeftRightCntrl : MonoBehaviour
 				}
 		} else if (Reposition == true) {
 			// Each frame covers 5*deltaTime of the remaining distance, about 8% at 60 fps.
-			Accelator.transform.position = Vector3.Lerp (Accelator.transform.position, Startpos, 5 * Time.deltaTime);
+			Controller.transform.position = Vector3.Lerp (Controller.transform.position, Startpos, 5 * Time.deltaTime);
 		}
 	
 	}
